@@ -20,6 +20,15 @@ public class SceneJobsTests {
         for (float t = 0; t < seconds - 1e-4f; t += step) Engine.Frame(step);
     }
 
+    // The scene is not loaded shortly before seconds have passed since T started, and is shortly after.
+    static void AssertLoadsAfter<T>(float seconds, string scene) where T : Component, new() {
+        Make<T>(typeof(T).Name);
+        Run(seconds - 0.1f);
+        Assert.Equal("", SceneManager.GetActiveScene().name);
+        Run(0.4f);
+        Assert.Equal(scene, SceneManager.GetActiveScene().name);
+    }
+
     [Fact]
     public void AlwaysRotateTurnsByTheFirstFramesStep() {
         AlwaysRotate logo = Make<AlwaysRotate>("Logo");
@@ -30,11 +39,7 @@ public class SceneJobsTests {
 
     [Fact]
     public void SceneSkipperLoadsDrLeeSceneAfterThreeSeconds() {
-        Make<SceneSkipper>("Splash");
-        Run(2.9f);
-        Assert.Equal("", SceneManager.GetActiveScene().name);
-        Run(0.3f);
-        Assert.Equal("DrLeeScene", SceneManager.GetActiveScene().name);
+        AssertLoadsAfter<SceneSkipper>(3, "DrLeeScene");
     }
 
     [Fact]
@@ -89,11 +94,7 @@ public class SceneJobsTests {
 
     [Fact]
     public void SkipLoadsShopAfterEightSeconds() {
-        Make<SKIPSCENENENENE>("Skip");
-        Run(7.9f);
-        Assert.Equal("", SceneManager.GetActiveScene().name);
-        Run(0.3f);
-        Assert.Equal("Shop", SceneManager.GetActiveScene().name);
+        AssertLoadsAfter<SKIPSCENENENENE>(8, "Shop");
     }
 
     [Fact]
@@ -160,11 +161,7 @@ public class SceneJobsTests {
 
     [Fact]
     public void WtqwtqLoadsStartSceneAfterTwentySecondsOrOnAKey() {
-        Make<wtqwtq>("Back");
-        Run(19.9f, 0.5f);
-        Assert.Equal("", SceneManager.GetActiveScene().name);
-        Run(0.5f);
-        Assert.Equal("StartScene", SceneManager.GetActiveScene().name);
+        AssertLoadsAfter<wtqwtq>(20, "StartScene");
 
         Make<wtqwtq>("Back");
         Engine.Frame(0.1f);
