@@ -122,6 +122,7 @@ public class Player : MonoBehaviour
 
 	public float GetDistanceToGround()
 	{
-		return Physics2D.Raycast(transform.position, Vector2.down, 100, whatIsGround).distance;
+		RaycastHit2D hit = Physics2D.Raycast(transform.position, Vector2.down, 100, whatIsGround);
+		return hit.collider ? hit.distance : float.PositiveInfinity;
 	}
 }

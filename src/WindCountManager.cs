@@ -14,6 +14,6 @@ public class WindCountManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        text.text = "x " + Player.instance.energy.ToString("#");
+        text.text = "x " + Player.instance.energy.ToString("0");
     }
 }

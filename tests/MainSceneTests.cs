@@ -98,6 +98,10 @@ public class MainSceneTests {
         Engine.Frame(Frame);
         Assert.Equal(7, player.health);
         Assert.True(player.movement.rb2d.velocity.x < 0);
+        Run(0.6f);
+        player.transform.position = new Vector3(300, 0);
+        Engine.Frame(Frame);
+        Assert.Equal(7, player.health);
     }
 
     [Fact]

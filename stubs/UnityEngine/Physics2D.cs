@@ -32,6 +32,7 @@ namespace UnityEngine {
     public struct RaycastHit2D {
         public Vector2 point;
         public float distance;
+        public Collider2D collider;
     }
 
     public static class Physics2D {
@@ -65,7 +66,7 @@ namespace UnityEngine {
             touching = now;
         }
 
-        // The nearest box that the ray meets within distance; a miss leaves point and distance zero.
+        // The nearest box that the ray meets within distance; a miss leaves point and distance zero and no collider.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) {
             RaycastHit2D hit = new RaycastHit2D();
             float nearest = float.MaxValue;
@@ -86,6 +87,7 @@ namespace UnityEngine {
                     nearest = enter;
                     hit.point = origin + direction * enter;
                     hit.distance = enter;
+                    hit.collider = c;
                 }
             }
             return hit;
