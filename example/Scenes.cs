@@ -24,7 +24,7 @@ public static class Scenes {
                 BasicFallController fall = Make("FallingPaper", -8, 4).AddComponent<BasicFallController>();
                 fall.startYVelocity = 3;
                 fall.YvelocityDecay = 1;
-                Make("Skip").AddComponent<SKIPSCENENENENE>();
+                Make("Skip").AddComponent<SkipToShop>();
                 break;
             case "Shop":
                 Make("Music").AddComponent<SuperSingleton>();
@@ -37,8 +37,8 @@ public static class Scenes {
                 GameObject grade = Make("Grade");
                 grade.AddComponent<Text>();
                 grade.AddComponent<GradeController>().gradeList = new List<string>("A+ A A- B+ B B- C+ C C- D+ D D- F".Split(' '));
-                Make("Credits", 0, -10).AddComponent<floatfloat>();
-                Make("Back").AddComponent<wtqwtq>();
+                Make("Credits", 0, -10).AddComponent<FloatUp>();
+                Make("Back").AddComponent<ReturnToStart>();
                 break;
         }
     }

@@ -94,7 +94,7 @@ public class SceneJobsTests {
 
     [Fact]
     public void SkipLoadsShopAfterEightSeconds() {
-        AssertLoadsAfter<SKIPSCENENENENE>(8, "Shop");
+        AssertLoadsAfter<SkipToShop>(8, "Shop");
     }
 
     [Fact]
@@ -151,8 +151,8 @@ public class SceneJobsTests {
     }
 
     [Fact]
-    public void FloatfloatMovesAlongItsUp() {
-        floatfloat credits = Make<floatfloat>("Credits");
+    public void FloatUpMovesAlongItsUp() {
+        FloatUp credits = Make<FloatUp>("Credits");
         credits.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 90));
         Run(0.2f);
         Assert.Equal(-9f, credits.transform.position.x, 3);
@@ -160,10 +160,10 @@ public class SceneJobsTests {
     }
 
     [Fact]
-    public void WtqwtqLoadsStartSceneAfterTwentySecondsOrOnAKey() {
-        AssertLoadsAfter<wtqwtq>(20, "StartScene");
+    public void ReturnToStartLoadsStartSceneAfterTwentySecondsOrOnAKey() {
+        AssertLoadsAfter<ReturnToStart>(20, "StartScene");
 
-        Make<wtqwtq>("Back");
+        Make<ReturnToStart>("Back");
         Engine.Frame(0.1f);
         Input.keysDown.Add(KeyCode.Return);
         Engine.Frame(0.1f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class wtqwtq : MonoBehaviour
+public class ReturnToStart : MonoBehaviour
 {
     private float startTime;
     // Start is called before the first frame update

@@ -3,7 +3,7 @@
  */
 using UnityEngine;
 
-public class floatfloat : MonoBehaviour {
+public class FloatUp : MonoBehaviour {
     // Start is called before the first frame update
     void Start() {
 
