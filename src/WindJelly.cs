@@ -11,8 +11,7 @@ public class WindJelly : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
-        GameObject hit = other.gameObject;
-        if (hit.layer == 9)
+        if (other.gameObject.layer == (int) Layer.PLAYER)
             {
             Player.instance.energy += amount;
             EffectManager.instance.Play("JellyBell");
